@@ -1,0 +1,9 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class ItemGrounp : ScriptableObject
+{
+    [SerializeField]
+    public ItemData[] itemGrounp;
+}

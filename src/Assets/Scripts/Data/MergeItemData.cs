@@ -1,0 +1,9 @@
+using UnityEngine;
+
+[System.Serializable]
+public class MergeItemData
+{
+
+    public int[] idGrounp;
+    public int mergeId;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class MergeItemGrounp : ScriptableObject
+{
+    [SerializeField]
+    public MergeItemData[] mergeItemDatas;
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class SoundData
+{
+    [SerializeField]
+    public SoundType soundType;
+    public AudioClip audioClip;
+}
