@@ -40,7 +40,7 @@ public class FrameTests
     [Fact]
     public void SoundButtonsMuteSaveAndPlayTheirClip()
     {
-        new Game();
+        new Game().Play();
         GameManager.Instance.OnBgmBtn();
         GameManager.Instance.OnEffectBtn();
         Assert.True(SoundManager.Instance.bgm2.mute && SoundManager.Instance.effect.mute);
@@ -116,6 +116,7 @@ public class FrameTests
     public void LevelStartOpensTheSavedLevelAlone()
     {
         var g = new Game(3);
+        Engine.Frame(0.1f);
         Assert.True(g.On("First"));
         Assert.Equal("Level 3", g.ui.levelText.text);
         Assert.False(g.On("LeftBtn") || g.On("RightBtn"));
@@ -133,6 +134,7 @@ public class FrameTests
         PlayerPrefs.SetString("Language", "CN");
         PlayerPrefs.SetInt("First", 1);
         g.Load();
+        Engine.Frame(0.1f);
         Assert.True(g.On("Load"));
         Assert.Equal("第1关", g.ui.levelText.text);
         Assert.True(g.On("RightBtn"));

@@ -62,7 +62,6 @@ public class Game
         PlayerPrefs.SetInt("JXCurrentLevel", level);
         SceneManager.LoadScene("Game");
         Engine.Frame(0.1f);
-        Engine.Frame(0.1f);
     }
 
     static T Asset<T>(System.Action<T> set) where T : ScriptableObject, new()
@@ -90,6 +89,25 @@ public class Game
     public T Add<T>(string name) where T : Component, new()
     {
         return Find(name).AddComponent<T>();
+    }
+
+    // The level script T on the object `on`, its method `action` on that object's Button.
+    public T Script<T>(string on, string action = null) where T : Component, new()
+    {
+        T script = Add<T>(on);
+        if (action != null)
+        {
+            Button(on, (UnityAction)System.Delegate.CreateDelegate(typeof(UnityAction), script, action));
+        }
+        return script;
+    }
+
+    // The ending 2 s later: its panel and the achievement it names.
+    public void Ends(bool won, string key = null)
+    {
+        Run(2.1f);
+        Assert.True(won ? Success && !Failed : Failed && !Success);
+        Assert.True(string.IsNullOrEmpty(key) || PlayerPrefs.HasKey(key));
     }
 
     public void Button(string name, UnityAction action)
@@ -158,8 +176,10 @@ public class Game
         canvas.SetActive(true);
     }
 
+    // The first frame (Start), then the load panel's button.
     public void Play()
     {
+        Engine.Frame(0.1f);
         Click("Play");
         Engine.Frame(0.1f);
     }

@@ -116,6 +116,7 @@ public class PanelTests
     public void NextRetryAndBack()
     {
         var g = new Game(23);
+        g.Play();
         var first = g.ui;
         g.ui.Next();
         Engine.Frame(0.1f);
@@ -173,6 +174,7 @@ public class PanelTests
         g.Find("XiaoHuangRunEnd").transform.position = new Vector3(900, 0);
         var over = g.Add<Over>("Over");
         over.gameObjects = g.scene.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject).ToArray();
+        g.Play();
         g.ui.Next();
         g.Run(2.1f);
         Assert.True(g.On("XiaoHuangRun") && !g.On("XiaoHuang"));
@@ -190,7 +192,7 @@ public class PanelTests
         test.achievementGrounp = ScriptableObject.CreateInstance<AchievementGrounp>();
         test.achievementGrounp.achievementGrounps = new[] { new AchievementData { id = 11 }, new AchievementData { id = 12 } };
         test.sprites = new[] { new Sprite { name = "a11" } };
-        Assert.Equal("图片为空,id为12\n", Game.Print(() => Engine.Frame(0.1f)));
+        Assert.Contains("图片为空,id为12\n", Game.Print(g.Play));
         Assert.Equal("a11", test.achievementGrounp.achievementGrounps[0].sprite.name);
     }
 
