@@ -128,7 +128,7 @@ public class Game
         ui.successIsNew = Obj("New", ui.SuccessPanel, false);
         var success = ui.SuccessPanel.AddComponent<Success>();
         success.game = games;
-        games.games = new List<GameUrl>();
+        games.games = new List<GameUrl> { new GameUrl { url = "u1", sprite = new Sprite() } };
         success.succeed = Obj("Succeed", ui.SuccessPanel);
         success.image = Obj("GameImage", ui.SuccessPanel).GetComponent<Image>();
         Button("GameImage", success.OnBtn);

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -91,5 +92,230 @@ public class LevelTests1
         g.Run(20);
         Assert.Same(timer.Hei2State[2], g.Find("XiaoHuang").GetComponent<UnityEngine.UI.Image>().sprite);
         g.Ends(false, "超黑的文弱男（三人超黑失败时）");
+    }
+
+    [Fact]
+    public void ZhongTakenStopsTheTeacher()
+    {
+        var g = new Game(6, "Zhong -ZhongNo -ZhongPanel s Teacher -TeacherAngry");
+        g.Script<Zhong>("Zhong", "Action");
+        g.Add<Prop>("Zhong").id = 20340;
+        g.Add<TeacherMove>("Teacher");
+        g.Play();
+        g.Click("Zhong");
+        g.Run(12.1f);
+        Assert.True(ItemPack.Instance.IsContainsItem(20340) && g.On("ZhongNo") && !g.Failed);
+    }
+
+    [Fact]
+    public void ZhongPanelRingsTheBell()
+    {
+        var g = new Game(10, "Zhong Lou -Lou/ZhongPanel ZhongPanel/h1 -ZhongPanel/h2 -ZhongPanel/h3 ZhongPanel/h4 -ZhongPanel/h5 -ZhongPanel/h6 ZhongPanel/ZhongArea DoorClose -DoorOpen Teacher WeakMen -TeacherBao -WeakMenBao");
+        var zhong = g.Script<Zhong>("Zhong", "ShowZhongPanel");
+        g.Add<CanvasGroup>("ZhongPanel");
+        g.Button("ZhongArea", zhong.ActionS10);
+        g.Play();
+        g.Click("Zhong");
+        Assert.True(g.On("ZhongPanel") && g.Find("ZhongPanel").transform.parent == g.ui.showLittlePanelTrans);
+        g.Click("ZhongArea");
+        g.Click("ZhongArea");
+        g.Run(2.1f);
+        Assert.True(g.On("h6") && g.On("h3") && g.On("DoorOpen") && g.On("TeacherBao") && !g.On("Teacher"));
+        Assert.Equal("DaLing", SoundManager.Instance.bgm2.clip.name);
+        zhong.CloseZhongPanel();
+        Assert.True(!g.On("ZhongPanel") && g.Find("ZhongPanel").transform.parent.name == "Lou");
+    }
+
+    [Theory]
+    [InlineData(18, "Min -XiaoHuangXiWan MuscleMen -MuscleMenXiWan Cloth1", 15.1f, false, "（时间到）男主右侧面立正状&端着澡盆")]
+    [InlineData(19, "Min Teacher -TeacherAngry Box BeiGood -Banana Zhentou", 22.1f, true, "豆腐块的被子")]
+    [InlineData(21, "Min XiaoHuang -XiaoHuangHei", 20.1f, false, null)]
+    public void ZhongClockRunsOut(int level, string objs, float seconds, bool won, string key)
+    {
+        var g = new Game(level, objs);
+        g.Add<Zhong>("Min");
+        g.Play();
+        g.Run(seconds);
+        g.Ends(won, key);
+    }
+
+    [Fact]
+    public void ZhongS22BlowsTheCloudAway()
+    {
+        var g = new Game(22, "Zhong S -S2 -S3 -S4 Clound CloundEnd1 CloundEnd2 CloundEnd3 CloundEnd4");
+        g.Script<Zhong>("Zhong", "ActionS22");
+        g.Play();
+        for (int i = 0; i < 4; i++)
+        {
+            g.Click("Zhong");
+            g.Run(1.1f);
+        }
+        Assert.True(!g.On("Clound") && g.On("S") && !g.Find("Zhong").GetComponent<UnityEngine.UI.Image>().raycastTarget);
+    }
+
+    [Fact]
+    public void ZhongS23ThirdShadeCompletes()
+    {
+        var g = new Game(23, "Zhong S -S2 -S3 -Think Teacher -TeacherRun TeacherEnd ThreePeople ThreePeopleEnd3 XiaoHuang");
+        g.Script<Zhong>("Zhong", "ActionS23").normalPeople = new Sprite[3];
+        g.Add<CanvasGroup>("Zhong");
+        g.Play();
+        g.scene.num = 2;
+        g.Click("Zhong");
+        g.Click("Zhong");
+        g.Run(5.6f);
+        g.Ends(true, "三人在阴影下正常肤色");
+    }
+
+    [Theory]
+    [InlineData("-XiaoHuangTurn -XiaoHuangBian -Teacher -NPC", null, 20320, 3.1f, false, "色诱之术&旁边警察")]
+    [InlineData("-XiaoHuangTurn1 -XiaoHuangTurn2 -XiaoHuangTurn -XiaoHuangHuoPao2 -XiaoHuangHuoPao -XiaoHuangHuoPao3 -TeacherRun XiaoHuangHuoPaoEnd", null, 20319, 3.9f, true, "三个男主三个方向跑")]
+    [InlineData("-XiaoHuangBie -TeacherAngry2", null, 20326, 0.6f, false, null)]
+    [InlineData("-XiaoHuangYou XiaoHuangYouEnd", null, 20329, 2.1f, true, "男主系着黑色游泳圈向右平移，背景有僵尸")]
+    [InlineData("-XiaoHuangJi XiaoHuangJiEnd", null, 20333, 3.1f, true, "男主吉利服状")]
+    [InlineData("-XiaoHuangRun XiaoHuangRunEnd1 XiaoHuangRunEnd2 -XiaoHuangSleep Teacher -TeacherAngry", null, 20342, 4.4f, false, "男主在杆上兔耳朵&蜷着睡觉状")]
+    [InlineData("-XiaoHuangRun2 XiaoHuangRun2End1 XiaoHuangRun2End2 XiaoHuangRun2End3 XiaoHuangRun2End4", null, 20343, 5.4f, true, "男主被豹子追着在杆上跑")]
+    [InlineData("XiaoHuangRun -XiaoHuangSan Teacher -TeacherJiao", null, 20369, 0, false, "阵雨下，男主背着包拿着伞")]
+    [InlineData("XiaoHuangStand -XiaoHuangStandKua", "ActionS5", 0, 0, false, null)]
+    [InlineData("-XiaoHuangStand XiaoHuangStandHave -XiaoHuangStandKuaHave Teacher TeacherEnd", "ActionS5", 0, 2.6f, true, "WC开门里面背面尿尿的NPC&下有戴腰带跨立的男主")]
+    [InlineData("-PanHu1 M4A1 MoJing2 -ZiDan ZiDanMindPos ZiDanBaZiMidPos -Mid", "ActionS13", 0, 3.4f, true, "靶子正中心一个洞")]
+    [InlineData("-PanHu1 -M4A1 -MoJing2 -ZiDan ZiDanMindPos ZiDanBaZiTopPos -Top", "ActionS13", 0, 3.4f, false, null)]
+    [InlineData("XiangHuangPa XiangHuangPaEnd -XiangHuangPaHave -XiangHuangPaRed", "ActionS15", 0, 3.1f, false, null)]
+    [InlineData("-XiaoHuangBlance XiaoHuangDown", "ActionS16", 0, 2.6f, false, "男主_右侧面_举手平衡小心翼翼状在斜杆上")]
+    public void XiaoHuangEndings(string objs, string action, int id, float seconds, bool won, string key)
+    {
+        var g = new Game(1, "XiaoHuang " + objs, LevelType.TwoMove);
+        g.Script<XiaoHuang>("XiaoHuang", action);
+        g.scene.bg.AddComponent<BGMove>().enabled = false;
+        g.Play();
+        if (action == null)
+        {
+            g.Drop(id, "XiaoHuang");
+        }
+        g.Click("XiaoHuang");
+        g.Run(seconds);
+        g.Ends(won, key);
+    }
+
+    [Fact]
+    public void XiaoHuangWhistleCallsEveryoneOffWithPeopleMove()
+    {
+        var g = new Game(1, "XiaoHuang -ShaoZi AllPeople AllPeople/WeakMenRun AllPeople/MuscelMenRun -AllPeople/WeakMen -AllPeople/MuscelMen RunStart RunEnd Far Teacher -TeacherRun -XiaoHuangRun2 XiaoHuangRun2End");
+        g.Find("Far").transform.position = new Vector3(1000, 0);
+        g.Find("RunEnd").transform.position = new Vector3(500, 0);
+        g.Add<XiaoHuang>("XiaoHuang");
+        var move = g.Add<PeopleMove>("AllPeople");
+        move.end = g.Find("Far").transform;
+        move.time = 20;
+        g.Play();
+        g.Drop(20302, "XiaoHuang");
+        Assert.Equal("ShaoZi", SoundManager.Instance.bgm2.clip.name);
+        g.Run(4.1f);
+        Assert.Equal(500, g.Find("AllPeople").transform.position.x);
+        Assert.True(g.On("WeakMen") && !g.On("WeakMenRun") && !SoundManager.Instance.bgm2.isPlaying);
+        g.Run(5.5f);
+        Assert.True(g.On("WeakMenRun") && g.On("TeacherRun") && g.On("XiaoHuangRun2"));
+        g.Ends(true);
+    }
+
+    [Fact]
+    public void XiaoHuangS7SunburnWithoutTheHat()
+    {
+        var g = new Game(1, "XiaoHuang -XiaoHuangNo -XiaoHuangHei -XiaoHuangHeiDown");
+        g.Script<XiaoHuang>("XiaoHuang", "ActionS7");
+        g.Script<XiaoHuang>("XiaoHuangHei", "ActionS7");
+        g.Add<Prop>("XiaoHuang").id = 20310;
+        g.Add<Prop>("XiaoHuangHei").id = 20311;
+        g.Play();
+        g.Click("XiaoHuang");
+        g.Run(1.1f);
+        Assert.True(g.On("XiaoHuangHei") && !g.On("XiaoHuang") && ItemPack.Instance.IsContainsItem(20310));
+        g.Click("XiaoHuangHei");
+        g.Run(4.1f);
+        Assert.True(g.On("XiaoHuangHeiDown") && ItemPack.Instance.IsContainsItem(20311));
+        g.Ends(false, "被晒偏黑无帽倒地的男主");
+    }
+
+    [Fact]
+    public void XiaoHuangS14ThirdClimbFallsWithoutTheNote()
+    {
+        var g = new Game(1, "XiaoHuang XiaoHuangEnd1 XiaoHuangEnd2 Rope4 -StoneLie -XiaoHuangHappy -XiaoHuangDiao");
+        g.Script<XiaoHuang>("XiaoHuang", "ActionS14");
+        g.Play();
+        g.Click("XiaoHuang");
+        g.Run(1.1f);
+        g.Click("XiaoHuang");
+        g.Click("XiaoHuang");
+        Assert.True(g.On("XiaoHuangDiao"));
+        g.Ends(false, "男主掉空中被安全绳拉住悬在空中的状态（自己掉下来）");
+    }
+
+    [Fact]
+    public void XiaoHuangS22WhistlesAndS24GivesThreeItems()
+    {
+        var g = new Game(1, "XiaoHuang Hero -ShaoZi MuscleMen -MuscleMenStand KouZhao San DuMian");
+        g.Script<XiaoHuang>("XiaoHuang", "ActionS22");
+        g.Script<XiaoHuang>("Hero", "ActionS24");
+        g.Add<Prop>("KouZhao").id = 20368;
+        g.Add<Prop>("San").id = 20369;
+        g.Add<Prop>("DuMian").id = 20331;
+        g.Play();
+        g.Click("XiaoHuang");
+        g.Run(0.6f);
+        Assert.True(g.On("MuscleMenStand") && !g.On("MuscleMen") && !g.Find("XiaoHuang").GetComponent<UnityEngine.UI.Image>().raycastTarget);
+        g.Click("Hero");
+        g.Click("Hero");
+        g.Click("Hero");
+        Assert.True(new[] { 20368, 20369, 20331 }.All(ItemPack.Instance.IsContainsItem));
+    }
+
+    [Fact]
+    public void MiAndQianMergeWithTheGun()
+    {
+        var g = new Game(1, "Mi WeakMenMi Money P1 P2");
+        var mi = g.Script<MiANdQian>("Mi", "Mi");
+        var qian = g.Script<MiANdQian>("Money", "Qian");
+        g.Add<Prop>("Mi").id = 20322;
+        g.Add<Prop>("Money").id = 20323;
+        mi.mergeProp1 = qian.mergeProp1 = g.Add<Prop>("P1");
+        mi.mergeProp2 = qian.mergeProp2 = g.Add<Prop>("P2");
+        mi.mergeProp1.id = 20324;
+        mi.mergeProp2.id = 20325;
+        g.Play();
+        g.Drop(20321, "Merge");
+        ItemPack.Instance.PutIn(ItemManager.Instance.GetItem(20321));
+        g.Click("Mi");
+        Assert.True(ItemPack.Instance.IsContainsItem(20322) && !g.On("WeakMenMi"));
+        g.Click("Money");
+        Assert.True(ItemPack.Instance.IsContainsItem(20325) && !g.On("Money"));
+        Assert.Equal(1, new[] { 20321, 20322, 20323, 20324, 20325 }.Sum(ItemPack.Instance.HaveItemNum));
+    }
+
+    [Fact]
+    public void ClickButtonRingsAndEveryoneRuns()
+    {
+        var g = new Game(1, "Button -ButtonNo Ling -LingRing MuscleMen WeakMen Teacher -TeacherRun TeacherRunEnd XiaoHuang -XiaoHuangRun XiaoHuangEnd");
+        g.Script<ClickButton>("Button", "Action");
+        g.Add<CanvasGroup>("Button");
+        g.Play();
+        g.Click("Button");
+        Assert.True(g.On("LingRing") && g.On("TeacherRun") && !g.Find("Button").GetComponent<CanvasGroup>().blocksRaycasts);
+        g.Run(5.1f);
+        g.Ends(true, "肌肉男&文弱男&老师向左侧跑，男主向右侧跑的截图，画面上方一个铃响");
+    }
+
+    [Fact]
+    public void TeacherTurnTurnsTheTwoEveryTwoSeconds()
+    {
+        var g = new Game(1, "Teacher -Yin MuscleMen WeakMen");
+        g.Add<TeacherTurn>("Teacher");
+        g.Play();
+        g.Run(2.1f);
+        Assert.True(g.On("Yin"));
+        Assert.Equal(1, g.Find("WeakMen").transform.rotation.y, 3);
+        g.Run(0.5f);
+        Assert.False(g.On("Yin"));
+        g.Run(2);
+        Assert.Equal(0, g.Find("MuscleMen").transform.rotation.y, 3);
     }
 }

@@ -158,7 +158,6 @@ public class PanelTests
     public void SuccessPanelPromotesAGame()
     {
         var g = new Game();
-        g.games.games.Add(new GameUrl { url = "u1", sprite = new Sprite() });
         g.games.games.Add(new GameUrl { url = "u2", sprite = new Sprite() });
         g.ui.GameCompelete();
         g.Run(2.1f);
