@@ -75,6 +75,8 @@ public class Game
     {
         var go = new GameObject(name);
         go.AddComponent<Image>();
+        go.AddComponent<CanvasGroup>();
+        go.AddComponent<Animator>().enabled = false;
         go.SetActive(active);
         go.transform.SetParent(parent?.transform);
         all.Add(go);
@@ -100,6 +102,24 @@ public class Game
             Button(on, (UnityAction)System.Delegate.CreateDelegate(typeof(UnityAction), script, action));
         }
         return script;
+    }
+
+    // A level script on the first object of `objs` played to its ending: `id` dropped on it, or its `action` clicked.
+    // A BGMove on the background, stopped, stands for the level's (Scene.Init finds it).
+    public static void Ending(System.Type script, string objs, string action, int id, float seconds, bool won, string key)
+    {
+        var g = new Game(1, objs, LevelType.TwoMove);
+        string on = objs.Split(' ')[0];
+        typeof(Game).GetMethod("Script").MakeGenericMethod(script).Invoke(g, new object[] { on, action });
+        g.scene.bg.AddComponent<BGMove>().enabled = false;
+        g.Play();
+        if (id != 0)
+        {
+            g.Drop(id, on);
+        }
+        g.Click(on);
+        g.Run(seconds);
+        g.Ends(won, key);
     }
 
     // The ending 2 s later: its panel and the achievement it names.

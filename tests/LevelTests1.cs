@@ -112,7 +112,6 @@ public class LevelTests1
     {
         var g = new Game(10, "Zhong Lou -Lou/ZhongPanel ZhongPanel/h1 -ZhongPanel/h2 -ZhongPanel/h3 ZhongPanel/h4 -ZhongPanel/h5 -ZhongPanel/h6 ZhongPanel/ZhongArea DoorClose -DoorOpen Teacher WeakMen -TeacherBao -WeakMenBao");
         var zhong = g.Script<Zhong>("Zhong", "ShowZhongPanel");
-        g.Add<CanvasGroup>("ZhongPanel");
         g.Button("ZhongArea", zhong.ActionS10);
         g.Play();
         g.Click("Zhong");
@@ -158,7 +157,6 @@ public class LevelTests1
     {
         var g = new Game(23, "Zhong S -S2 -S3 -Think Teacher -TeacherRun TeacherEnd ThreePeople ThreePeopleEnd3 XiaoHuang");
         g.Script<Zhong>("Zhong", "ActionS23").normalPeople = new Sprite[3];
-        g.Add<CanvasGroup>("Zhong");
         g.Play();
         g.scene.num = 2;
         g.Click("Zhong");
@@ -168,33 +166,23 @@ public class LevelTests1
     }
 
     [Theory]
-    [InlineData("-XiaoHuangTurn -XiaoHuangBian -Teacher -NPC", null, 20320, 3.1f, false, "色诱之术&旁边警察")]
-    [InlineData("-XiaoHuangTurn1 -XiaoHuangTurn2 -XiaoHuangTurn -XiaoHuangHuoPao2 -XiaoHuangHuoPao -XiaoHuangHuoPao3 -TeacherRun XiaoHuangHuoPaoEnd", null, 20319, 3.9f, true, "三个男主三个方向跑")]
-    [InlineData("-XiaoHuangBie -TeacherAngry2", null, 20326, 0.6f, false, null)]
-    [InlineData("-XiaoHuangYou XiaoHuangYouEnd", null, 20329, 2.1f, true, "男主系着黑色游泳圈向右平移，背景有僵尸")]
-    [InlineData("-XiaoHuangJi XiaoHuangJiEnd", null, 20333, 3.1f, true, "男主吉利服状")]
-    [InlineData("-XiaoHuangRun XiaoHuangRunEnd1 XiaoHuangRunEnd2 -XiaoHuangSleep Teacher -TeacherAngry", null, 20342, 4.4f, false, "男主在杆上兔耳朵&蜷着睡觉状")]
-    [InlineData("-XiaoHuangRun2 XiaoHuangRun2End1 XiaoHuangRun2End2 XiaoHuangRun2End3 XiaoHuangRun2End4", null, 20343, 5.4f, true, "男主被豹子追着在杆上跑")]
-    [InlineData("XiaoHuangRun -XiaoHuangSan Teacher -TeacherJiao", null, 20369, 0, false, "阵雨下，男主背着包拿着伞")]
-    [InlineData("XiaoHuangStand -XiaoHuangStandKua", "ActionS5", 0, 0, false, null)]
-    [InlineData("-XiaoHuangStand XiaoHuangStandHave -XiaoHuangStandKuaHave Teacher TeacherEnd", "ActionS5", 0, 2.6f, true, "WC开门里面背面尿尿的NPC&下有戴腰带跨立的男主")]
-    [InlineData("-PanHu1 M4A1 MoJing2 -ZiDan ZiDanMindPos ZiDanBaZiMidPos -Mid", "ActionS13", 0, 3.4f, true, "靶子正中心一个洞")]
-    [InlineData("-PanHu1 -M4A1 -MoJing2 -ZiDan ZiDanMindPos ZiDanBaZiTopPos -Top", "ActionS13", 0, 3.4f, false, null)]
-    [InlineData("XiangHuangPa XiangHuangPaEnd -XiangHuangPaHave -XiangHuangPaRed", "ActionS15", 0, 3.1f, false, null)]
-    [InlineData("-XiaoHuangBlance XiaoHuangDown", "ActionS16", 0, 2.6f, false, "男主_右侧面_举手平衡小心翼翼状在斜杆上")]
-    public void XiaoHuangEndings(string objs, string action, int id, float seconds, bool won, string key)
+    [InlineData(typeof(XiaoHuang), "XiaoHuang -XiaoHuangTurn -XiaoHuangBian -Teacher -NPC", null, 20320, 3.1f, false, "色诱之术&旁边警察")]
+    [InlineData(typeof(XiaoHuang), "XiaoHuang -XiaoHuangTurn1 -XiaoHuangTurn2 -XiaoHuangTurn -XiaoHuangHuoPao2 -XiaoHuangHuoPao -XiaoHuangHuoPao3 -TeacherRun XiaoHuangHuoPaoEnd", null, 20319, 3.9f, true, "三个男主三个方向跑")]
+    [InlineData(typeof(XiaoHuang), "XiaoHuang -XiaoHuangBie -TeacherAngry2", null, 20326, 0.6f, false, null)]
+    [InlineData(typeof(XiaoHuang), "XiaoHuang -XiaoHuangYou XiaoHuangYouEnd", null, 20329, 2.1f, true, "男主系着黑色游泳圈向右平移，背景有僵尸")]
+    [InlineData(typeof(XiaoHuang), "XiaoHuang -XiaoHuangJi XiaoHuangJiEnd", null, 20333, 3.1f, true, "男主吉利服状")]
+    [InlineData(typeof(XiaoHuang), "XiaoHuang -XiaoHuangRun XiaoHuangRunEnd1 XiaoHuangRunEnd2 -XiaoHuangSleep Teacher -TeacherAngry", null, 20342, 4.4f, false, "男主在杆上兔耳朵&蜷着睡觉状")]
+    [InlineData(typeof(XiaoHuang), "XiaoHuang -XiaoHuangRun2 XiaoHuangRun2End1 XiaoHuangRun2End2 XiaoHuangRun2End3 XiaoHuangRun2End4", null, 20343, 5.4f, true, "男主被豹子追着在杆上跑")]
+    [InlineData(typeof(XiaoHuang), "XiaoHuang XiaoHuangRun -XiaoHuangSan Teacher -TeacherJiao", null, 20369, 0, false, "阵雨下，男主背着包拿着伞")]
+    [InlineData(typeof(XiaoHuang), "XiaoHuang XiaoHuangStand -XiaoHuangStandKua", "ActionS5", 0, 0, false, null)]
+    [InlineData(typeof(XiaoHuang), "XiaoHuang -XiaoHuangStand XiaoHuangStandHave -XiaoHuangStandKuaHave Teacher TeacherEnd", "ActionS5", 0, 2.6f, true, "WC开门里面背面尿尿的NPC&下有戴腰带跨立的男主")]
+    [InlineData(typeof(XiaoHuang), "XiaoHuang -PanHu1 M4A1 MoJing2 -ZiDan ZiDanMindPos ZiDanBaZiMidPos -Mid", "ActionS13", 0, 3.4f, true, "靶子正中心一个洞")]
+    [InlineData(typeof(XiaoHuang), "XiaoHuang -PanHu1 -M4A1 -MoJing2 -ZiDan ZiDanMindPos ZiDanBaZiTopPos -Top", "ActionS13", 0, 3.4f, false, null)]
+    [InlineData(typeof(XiaoHuang), "XiaoHuang XiangHuangPa XiangHuangPaEnd -XiangHuangPaHave -XiangHuangPaRed", "ActionS15", 0, 3.1f, false, null)]
+    [InlineData(typeof(XiaoHuang), "XiaoHuang -XiaoHuangBlance XiaoHuangDown", "ActionS16", 0, 2.6f, false, "男主_右侧面_举手平衡小心翼翼状在斜杆上")]
+    public void XiaoHuangEndings(System.Type script, string objs, string action, int id, float seconds, bool won, string key)
     {
-        var g = new Game(1, "XiaoHuang " + objs, LevelType.TwoMove);
-        g.Script<XiaoHuang>("XiaoHuang", action);
-        g.scene.bg.AddComponent<BGMove>().enabled = false;
-        g.Play();
-        if (action == null)
-        {
-            g.Drop(id, "XiaoHuang");
-        }
-        g.Click("XiaoHuang");
-        g.Run(seconds);
-        g.Ends(won, key);
+        Game.Ending(script, objs, action, id, seconds, won, key);
     }
 
     [Fact]
@@ -296,7 +284,6 @@ public class LevelTests1
     {
         var g = new Game(1, "Button -ButtonNo Ling -LingRing MuscleMen WeakMen Teacher -TeacherRun TeacherRunEnd XiaoHuang -XiaoHuangRun XiaoHuangEnd");
         g.Script<ClickButton>("Button", "Action");
-        g.Add<CanvasGroup>("Button");
         g.Play();
         g.Click("Button");
         Assert.True(g.On("LingRing") && g.On("TeacherRun") && !g.Find("Button").GetComponent<CanvasGroup>().blocksRaycasts);

@@ -138,7 +138,7 @@ public class PanelTests
     public void OpenAndCloseImage()
     {
         var g = new Game();
-        var canvas = g.Find("Little").AddComponent<CanvasGroup>();
+        var canvas = g.Find("Little").GetComponent<CanvasGroup>();
         g.ui.CloseImage(canvas);
         Assert.True(canvas.alpha == 0 && !canvas.blocksRaycasts && !canvas.interactable);
         g.ui.OpenImage(canvas);
