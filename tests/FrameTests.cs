@@ -108,7 +108,7 @@ public class FrameTests
         g.Find("LevelText").transform.position = new Vector3(5, 7);
         g.Click("LevelText");
         Engine.Frame(0.1f);
-        var ripple = g.ui.GetComponentsInChildren<Transform>(true).Single(t => t.name == "Quan(Clone)");
+        var ripple = g.ui.GetComponentsInChildren<Transform>(true).Single(t => t.name == "Ripple(Clone)");
         Assert.Equal(new Vector3(5, 7), ripple.position);
     }
 

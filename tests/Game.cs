@@ -41,7 +41,7 @@ public class Game
         gm.tipDataAll = ScriptableObject.CreateInstance<TipDataAll>();
         gm.tipDataAll.tipDataAll = Enumerable.Range(0, 5).Select(i => Asset<TipDataGrounp>(g => g.tipDatas = new[] { new TipData { Level = 2, tip = "tip" + i, strategy = "way" + i, sprite = new Sprite { name = "2." + i } } })).ToList();
         gm._MergeItemGrounp = Asset<MergeItemGrounp>(g => g.mergeItemDatas = new[] { new MergeItemData { idGrounp = new[] { 20321, 20322 }, mergeId = 20325 } });
-        gm.quan = Obj("Quan", boot, false);
+        gm.quan = Obj("Ripple", boot, false);
         var sound = boot.AddComponent<SoundManager>();
         sound.bgm = boot.AddComponent<AudioSource>();
         sound.bgm2 = boot.AddComponent<AudioSource>();

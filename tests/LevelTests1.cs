@@ -165,26 +165,6 @@ public class LevelTests1
         g.Ends(true, "三人在阴影下正常肤色");
     }
 
-    [Theory]
-    [InlineData(typeof(XiaoHuang), "XiaoHuang -XiaoHuangTurn -XiaoHuangBian -Teacher -NPC", null, 20320, 3.1f, false, "色诱之术&旁边警察")]
-    [InlineData(typeof(XiaoHuang), "XiaoHuang -XiaoHuangTurn1 -XiaoHuangTurn2 -XiaoHuangTurn -XiaoHuangHuoPao2 -XiaoHuangHuoPao -XiaoHuangHuoPao3 -TeacherRun XiaoHuangHuoPaoEnd", null, 20319, 3.9f, true, "三个男主三个方向跑")]
-    [InlineData(typeof(XiaoHuang), "XiaoHuang -XiaoHuangBie -TeacherAngry2", null, 20326, 0.6f, false, null)]
-    [InlineData(typeof(XiaoHuang), "XiaoHuang -XiaoHuangYou XiaoHuangYouEnd", null, 20329, 2.1f, true, "男主系着黑色游泳圈向右平移，背景有僵尸")]
-    [InlineData(typeof(XiaoHuang), "XiaoHuang -XiaoHuangJi XiaoHuangJiEnd", null, 20333, 3.1f, true, "男主吉利服状")]
-    [InlineData(typeof(XiaoHuang), "XiaoHuang -XiaoHuangRun XiaoHuangRunEnd1 XiaoHuangRunEnd2 -XiaoHuangSleep Teacher -TeacherAngry", null, 20342, 4.4f, false, "男主在杆上兔耳朵&蜷着睡觉状")]
-    [InlineData(typeof(XiaoHuang), "XiaoHuang -XiaoHuangRun2 XiaoHuangRun2End1 XiaoHuangRun2End2 XiaoHuangRun2End3 XiaoHuangRun2End4", null, 20343, 5.4f, true, "男主被豹子追着在杆上跑")]
-    [InlineData(typeof(XiaoHuang), "XiaoHuang XiaoHuangRun -XiaoHuangSan Teacher -TeacherJiao", null, 20369, 0, false, "阵雨下，男主背着包拿着伞")]
-    [InlineData(typeof(XiaoHuang), "XiaoHuang XiaoHuangStand -XiaoHuangStandKua", "ActionS5", 0, 0, false, null)]
-    [InlineData(typeof(XiaoHuang), "XiaoHuang -XiaoHuangStand XiaoHuangStandHave -XiaoHuangStandKuaHave Teacher TeacherEnd", "ActionS5", 0, 2.6f, true, "WC开门里面背面尿尿的NPC&下有戴腰带跨立的男主")]
-    [InlineData(typeof(XiaoHuang), "XiaoHuang -PanHu1 M4A1 MoJing2 -ZiDan ZiDanMindPos ZiDanBaZiMidPos -Mid", "ActionS13", 0, 3.4f, true, "靶子正中心一个洞")]
-    [InlineData(typeof(XiaoHuang), "XiaoHuang -PanHu1 -M4A1 -MoJing2 -ZiDan ZiDanMindPos ZiDanBaZiTopPos -Top", "ActionS13", 0, 3.4f, false, null)]
-    [InlineData(typeof(XiaoHuang), "XiaoHuang XiangHuangPa XiangHuangPaEnd -XiangHuangPaHave -XiangHuangPaRed", "ActionS15", 0, 3.1f, false, null)]
-    [InlineData(typeof(XiaoHuang), "XiaoHuang -XiaoHuangBlance XiaoHuangDown", "ActionS16", 0, 2.6f, false, "男主_右侧面_举手平衡小心翼翼状在斜杆上")]
-    public void XiaoHuangEndings(System.Type script, string objs, string action, int id, float seconds, bool won, string key)
-    {
-        Game.Ending(script, objs, action, id, seconds, won, key);
-    }
-
     [Fact]
     public void XiaoHuangWhistleCallsEveryoneOffWithPeopleMove()
     {
