@@ -124,11 +124,6 @@ namespace UnityEngine
         {
             isPlaying = false;
         }
-
-        public void Stop()
-        {
-            isPlaying = false;
-        }
     }
 
     public class Animator : Behaviour
