@@ -33,32 +33,26 @@ namespace UnityEngine
             return base.GetHashCode();
         }
 
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
+        public static GameObject Instantiate(GameObject original, Transform parent, bool worldPositionStays)
         {
-            GameObject source = original as GameObject ?? (original as Component).gameObject;
-            GameObject copy = Engine.Clone(source, parent, worldPositionStays);
-            copy.name = source.name + "(Clone)";
+            GameObject copy = Engine.Clone(original, parent, worldPositionStays);
+            copy.name = original.name + "(Clone)";
             if (copy.activeInHierarchy)
             {
                 Engine.Activated(copy, true);
             }
-            return original is GameObject ? copy as T : copy.GetComponent<T>();
+            return copy;
         }
 
-        public static void Destroy(Object obj)
+        public static void Destroy(GameObject go)
         {
-            GameObject go = obj as GameObject;
-            if (go == null)
-            {
-                return;
-            }
             go.transform.parent?.children.Remove(go.transform);
             Engine.Destroyed(go);
         }
 
-        public static void DontDestroyOnLoad(Object target)
+        public static void DontDestroyOnLoad(GameObject target)
         {
-            (target as GameObject ?? (target as Component).gameObject).kept = true;
+            target.kept = true;
         }
 
         public static void print(object message)
