@@ -103,8 +103,9 @@ public class LevelTests1
         g.Add<TeacherMove>("Teacher");
         g.Play();
         g.Click("Zhong");
+        g.Click("Zhong");
         g.Run(12.1f);
-        Assert.True(ItemPack.Instance.IsContainsItem(20340) && g.On("ZhongNo") && !g.Failed);
+        Assert.True(ItemPack.Instance.HaveItemNum(20340) == 1 && g.On("ZhongNo") && !g.Failed);
     }
 
     [Fact]

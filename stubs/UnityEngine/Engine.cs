@@ -150,7 +150,7 @@ namespace UnityEngine
 
         static bool TakesRaycast(GameObject go)
         {
-            if (go == null || !go.activeInHierarchy || go.GetComponent<Image>()?.raycastTarget == false)
+            if (go == null || !go.activeInHierarchy || go.GetComponent<Image>()?.raycastTarget == false || go.GetComponent<Image>()?.enabled == false)
             {
                 return false;
             }
