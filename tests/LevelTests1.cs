@@ -25,6 +25,20 @@ public class LevelTests1
     }
 
     [Fact]
+    public void UmbrellaBeforeTheRainLosesAndStopsTheRoad()
+    {
+        var g = new Game(24, "XiaoHuang XiaoHuangRun -XiaoHuangSan Teacher -TeacherJiao WeakMen -MuscleMenRun -WeakMenRun MuscleMenEnd Bg Bg/BaoZi Bg/Clound Bg/DuWu");
+        g.Find("Bg").transform.position = new Vector3(1000, 0);
+        g.Add<BGMove>("Bg");
+        g.Add<XiaoHuang>("XiaoHuang");
+        g.Play();
+        g.Drop(20369, "XiaoHuang");
+        g.Run(28);
+        Assert.True(g.On("XiaoHuangSan") && g.On("TeacherJiao") && !PlayerPrefs.HasKey("JXComplete24"));
+        g.Ends(false, "阵雨下，男主背着包拿着伞");
+    }
+
+    [Fact]
     public void BGMoveStopsAtTheBunShopWithoutTheMask()
     {
         var g = new Game(1, "XiaoHuang -XiaoHuangLiu Teacher -TeacherJiao -Kou BaoZi");

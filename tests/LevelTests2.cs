@@ -12,7 +12,6 @@ public class LevelTests2
     [InlineData(typeof(XiaoHuang), "XiaoHuang -XiaoHuangJi XiaoHuangJiEnd", null, 20333, 3.1f, true, "男主吉利服状")]
     [InlineData(typeof(XiaoHuang), "XiaoHuang -XiaoHuangRun XiaoHuangRunEnd1 XiaoHuangRunEnd2 -XiaoHuangSleep Teacher -TeacherAngry", null, 20342, 4.4f, false, "男主在杆上兔耳朵&蜷着睡觉状")]
     [InlineData(typeof(XiaoHuang), "XiaoHuang -XiaoHuangRun2 XiaoHuangRun2End1 XiaoHuangRun2End2 XiaoHuangRun2End3 XiaoHuangRun2End4", null, 20343, 5.4f, true, "男主被豹子追着在杆上跑")]
-    [InlineData(typeof(XiaoHuang), "XiaoHuang XiaoHuangRun -XiaoHuangSan Teacher -TeacherJiao", null, 20369, 0, false, "阵雨下，男主背着包拿着伞")]
     [InlineData(typeof(XiaoHuang), "XiaoHuang XiaoHuangStand -XiaoHuangStandKua", "ActionS5", 0, 0, false, null)]
     [InlineData(typeof(XiaoHuang), "XiaoHuang -XiaoHuangStand XiaoHuangStandHave -XiaoHuangStandKuaHave Teacher TeacherEnd", "ActionS5", 0, 2.6f, true, "WC开门里面背面尿尿的NPC&下有戴腰带跨立的男主")]
     [InlineData(typeof(XiaoHuang), "XiaoHuang -PanHu1 M4A1 MoJing2 -ZiDan ZiDanMindPos ZiDanBaZiMidPos -Mid", "ActionS13", 0, 3.4f, true, "靶子正中心一个洞")]

@@ -619,6 +619,7 @@ public class XiaoHuang : BaseProp
         {
             TakeAway();
             Singleton<UIGameManager>.Instance.isGameStart = false;
+            Singleton<UIGameManager>.Instance.scene.bgMove.StopMove();
             OpenObj("XiaoHuangSan");
             CloseObj("Teacher");
             OpenObj("TeacherJiao");
