@@ -77,7 +77,7 @@ public class PanelTests
     }
 
     [Fact]
-    public void TwoItemsOnTheMergeSlotMerge()
+    public void TwoItemsOnTheMergeSlotMergeAndOneTappedStays()
     {
         var g = new Game();
         g.Play();
@@ -86,6 +86,8 @@ public class PanelTests
         Assert.True(ItemPack.Instance.IsContainsItem(20321) && ItemPack.Instance.mergeItem.GetItem().id == 20330);
         ItemPack.Instance.mergeItem.RemveItem();
         g.Drop(20322, "Merge");
+        g.Click("Merge");
+        Assert.Equal(20322, ItemPack.Instance.mergeItem.GetItem().id);
         g.Drop(20321, "Merge");
         Assert.True(ItemPack.Instance.mergeItem.isEmpty && ItemPack.Instance.IsContainsItem(20325));
         Assert.True(ItemPack.Instance.HaveItemNum(20321) == 1 && !ItemPack.Instance.IsContainsItem(20322));

@@ -51,7 +51,7 @@ public class ItemGrid : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
         }
         GameObject target = eventData.pointerCurrentRaycast.gameObject;
         ItemGrid mergeItem = ItemPack.Instance.mergeItem;
-        if (target == mergeItem.gameObject)
+        if (target == mergeItem.gameObject && this != mergeItem)
         {
             if (mergeItem.isEmpty)
             {
