@@ -51,6 +51,7 @@ public class LevelTests2
     [InlineData(typeof(MuscleMen), "MuscleMen -XiaoHuangXue", "ActionS9", 0, 1.1f, false, "男主被肌肉男打倒地&旁边有文弱男立正")]
     [InlineData(typeof(MuscleMen), "MuscleMen -Zao2 Pen PenEnd", null, 20345, 1.6f, false, "肌肉男_正面_挡住重要部位&洗澡状&哼着曲，拿着肥皂")]
     [InlineData(typeof(DangBan), "DangBan -XiaoHuangXi1 -XiaoHuangXi2 -WeakMenNo -Water2 -Cloth2 XiaoHuang -XiaoHuangXiWan DangBan1 DangBan2", "Action2", 0, 3.1f, true, "男主_正面_穿军装&洗澡完毕状")]
+    [InlineData(typeof(DangBan), "DangBan -XiaoHuangXi1 -XiaoHuangXi2 -MuscleMen -Water1 -Cloth1 XiaoHuang -XiaoHuangXiWan DangBan1 DangBan2", "Action1", 0, 3.1f, true, "男主_正面_穿军装&洗澡完毕状")]
     [InlineData(typeof(DangBan), "DangBan -XiaoHuangXi1 -XiaoHuangXi2 MuscleMen -DangBan1Open Cloth1 -MuscleMenAngry \u0005Pen \u0005PenEnd", "Action1", 0, 1.6f, false, "浴室里肌肉男切正面_一手拿军装挡重要部位一手怒指")]
     [InlineData(typeof(Door), "Door -DoorOpen -Teacher XiaoHuang -XiaoHuangDown", "Action", 0, 0, false, null)]
     public void Endings(System.Type script, string objs, string action, int id, float seconds, bool won, string key)

@@ -34,6 +34,7 @@ public class DangBan : BaseProp
                     CloseObj("Cloth1");
                     CloseObj("XiaoHuangXi1");
                     OpenObj("XiaoHuangXiWan");
+                    GameCompelete("男主_正面_穿军装&洗澡完毕状");
                 }
             }));
         }
