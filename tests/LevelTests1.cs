@@ -116,10 +116,11 @@ public class LevelTests1
         g.Add<Prop>("Zhong").id = 20340;
         g.Add<TeacherMove>("Teacher");
         g.Play();
+        g.Run(5);
         g.Click("Zhong");
         g.Click("Zhong");
         g.Run(12.1f);
-        Assert.True(ItemPack.Instance.HaveItemNum(20340) == 1 && g.On("ZhongNo") && !g.Failed);
+        Assert.True(ItemPack.Instance.HaveItemNum(20340) == 1 && g.On("ZhongNo") && !g.Failed && g.Find("s").transform.rotation.w < 0.5f);
     }
 
     [Fact]
@@ -149,7 +150,9 @@ public class LevelTests1
         var g = new Game(level, objs);
         g.Add<Zhong>("Min");
         g.Play();
-        g.Run(seconds);
+        g.Run(seconds / 2);
+        Assert.True(g.Find("Min").transform.rotation.w < 0.5f);
+        g.Run(seconds / 2);
         g.Ends(won, key);
     }
 

@@ -40,7 +40,7 @@ public class Zhong : BaseProp
 
     void SeoundsMove3()
     {
-        GetObj("Min").transform.DORotate(new Vector3(0f, 0f, -360f), 20f, RotateMode.Fast).SetEase(Ease.Linear).OnComplete(() =>
+        GetObj("Min").transform.DORotate(new Vector3(0f, 0f, -360f), 20f, RotateMode.FastBeyond360).SetEase(Ease.Linear).OnComplete(() =>
         {
             if (UIGameManager.Instance.isGameStart)
             {
@@ -62,7 +62,7 @@ public class Zhong : BaseProp
 
     void MinMove()
     {
-        GetObj("Min").transform.DORotate(new Vector3(0f, 0f, 360f), 15f, RotateMode.Fast).SetEase(Ease.Linear).OnComplete(() =>
+        GetObj("Min").transform.DORotate(new Vector3(0f, 0f, 360f), 15f, RotateMode.FastBeyond360).SetEase(Ease.Linear).OnComplete(() =>
         {
             if (SoundManager.Instance != null)
             {
@@ -102,7 +102,7 @@ public class Zhong : BaseProp
 
     void SeoundsMove()
     {
-        tweener = GetObj("s").transform.DORotate(new Vector3(0f, 0f, -360f), 10f, RotateMode.Fast);
+        tweener = GetObj("s").transform.DORotate(new Vector3(0f, 0f, -360f), 10f, RotateMode.FastBeyond360);
     }
 
     public void Action()
@@ -170,7 +170,7 @@ public class Zhong : BaseProp
 
     void SeoundsMove2()
     {
-        GetObj("Min").transform.DORotate(new Vector3(0f, 0f, -360f), 18f, RotateMode.Fast).SetEase(Ease.Linear).OnComplete(() =>
+        GetObj("Min").transform.DORotate(new Vector3(0f, 0f, -360f), 18f, RotateMode.FastBeyond360).SetEase(Ease.Linear).OnComplete(() =>
         {
             if (SoundManager.Instance != null)
             {

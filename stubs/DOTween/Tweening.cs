@@ -15,7 +15,8 @@ namespace DG.Tweening
 
     public enum RotateMode
     {
-        Fast
+        Fast,
+        FastBeyond360
     }
 
     public class Tweener
@@ -168,9 +169,16 @@ namespace DG.Tweening
             return Move(target, () => target.localScale, v => target.localScale = v, from => new Vector3(endValue, endValue, endValue), duration);
         }
 
+        // Fast turns the shortest way to the end rotation, never beyond 360 degrees; FastBeyond360 turns all the way to the end angles.
         public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
         {
-            return Move(target, () => target.rotation.euler, v => target.rotation = Quaternion.Euler(v), from => endValue, duration);
+            return Move(target, () => target.rotation.euler, v => target.rotation = Quaternion.Euler(v), from => mode == RotateMode.FastBeyond360 ? endValue
+                : new Vector3(Shortest(from.x, endValue.x), Shortest(from.y, endValue.y), Shortest(from.z, endValue.z)), duration);
+        }
+
+        static float Shortest(float from, float to)
+        {
+            return from + ((to - from) % 360 + 540) % 360 - 180;
         }
 
         public static Tweener DOSizeDelta(this RectTransform target, Vector2 endValue, float duration)
