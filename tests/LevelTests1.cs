@@ -157,6 +157,18 @@ public class LevelTests1
     }
 
     [Fact]
+    public void ZhongPillowLeftTiltedFailsTheInspection()
+    {
+        var g = new Game(19, "Min Teacher -TeacherAngry Box BeiGood -Banana Zhentou ZhentouEnd -Phone");
+        g.Add<Zhong>("Min");
+        g.Script<Zhentou>("Zhentou", "Action");
+        g.Play();
+        g.Click("Zhentou");
+        g.Run(22.1f);
+        g.Ends(false);
+    }
+
+    [Fact]
     public void ZhongS22BlowsTheCloudAway()
     {
         var g = new Game(22, "Zhong S -S2 -S3 -S4 Clound CloundEnd1 CloundEnd2 CloundEnd3 CloundEnd4");

@@ -190,7 +190,7 @@ public class Zhong : BaseProp
                     {
                         if (!GetObj("Banana").activeSelf)
                         {
-                            if (GetObj("Zhentou").transform.rotation.z <= 1)
+                            if (GetObj("Zhentou").transform.eulerAngles.z <= 1)
                             {
                                 GetObj("Teacher").transform.DOMove(startPos, 2f).OnComplete(() =>
                                 {

@@ -285,6 +285,17 @@ namespace UnityEngine
         public Quaternion rotation = Quaternion.Euler(0, 0, 0);
         public Vector3 localScale = new Vector3(1, 1, 1);
 
+        // The rotation's angles, each from 0 up to 360.
+        public Vector3 eulerAngles
+        {
+            get { return new Vector3(Degrees(rotation.euler.x), Degrees(rotation.euler.y), Degrees(rotation.euler.z)); }
+        }
+
+        static float Degrees(float angle)
+        {
+            return (angle % 360 + 360) % 360;
+        }
+
         public Transform parent
         {
             get { return parentTransform; }
