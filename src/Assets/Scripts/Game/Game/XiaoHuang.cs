@@ -332,7 +332,7 @@ public class XiaoHuang : BaseProp
                         });
                     });
                 }));
-            }); ;
+            });
 
         }
         else if (GetObj("MoJing2").activeSelf && GetObj("M4A1").activeSelf)
@@ -589,7 +589,7 @@ public class XiaoHuang : BaseProp
             OpenObj("MuscleMenStand");
             Singleton<UIGameManager>.Instance.isGameStart = true;
             CloseImageRaycast(gameObject);
-        })) ;
+        }));
     }
 
     public void ActionS24()
