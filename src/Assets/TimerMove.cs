@@ -10,10 +10,10 @@ public class TimerMove : BaseProp
     protected override void Start()
     {
         base.Start();
-        StartCoroutine(Delety2());
+        StartCoroutine(ShowHei());
     }
 
-    IEnumerator Delety2()
+    IEnumerator ShowHei()
     {
         yield return new WaitForSeconds(5f);
 

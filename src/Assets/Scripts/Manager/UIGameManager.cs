@@ -191,11 +191,11 @@ public class UIGameManager : Singleton1<UIGameManager>
         tipPanel.gameObject.SetActive(true);
     }
 
-    public void GameOver(string achievemtnName1 = null)
+    public void GameOver(string achievementName = null)
     {
-        if (!string.IsNullOrEmpty(achievemtnName1))
+        if (!string.IsNullOrEmpty(achievementName))
         {
-            ChangeIsNew(achievemtnName1);
+            ChangeIsNew(achievementName);
         }
         StartCoroutine(Delety(FailedPanel));
     }
@@ -258,11 +258,11 @@ public class UIGameManager : Singleton1<UIGameManager>
         SceneManager.LoadScene(SceneManager.GetActiveScene().name);
     }
 
-    public void GameCompelete(string achievemtnName1 = null)
+    public void GameCompelete(string achievementName = null)
     {
-        if (!string.IsNullOrEmpty(achievemtnName1))
+        if (!string.IsNullOrEmpty(achievementName))
         {
-            ChangeIsNew(achievemtnName1);
+            ChangeIsNew(achievementName);
         }
         if (!PlayerPrefs.HasKey("JXComplete" + currentLevel))
         {

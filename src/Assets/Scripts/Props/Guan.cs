@@ -26,11 +26,11 @@ public class Guan : BaseProp, IPointerClickHandler
             if (SoundManager.Instance != null) {
                 SoundManager.Instance.PlayBgm2(SoundType.GuangGuangWu, true);
             }
-            StartCoroutine(Delety2());
+            StartCoroutine(ShowGuan());
         }
     }
 
-    IEnumerator Delety2() {
+    IEnumerator ShowGuan() {
         CloseObj("XiangHuangPaHave");
         OpenObj("XiangHuangGuan");
         yield return new WaitForSeconds(0.2f);

@@ -37,7 +37,7 @@ public class Pan : BaseProp
     private bool Result()
     {
         for (int i = 0; i < AddIdGrounp.Length; i++) {
-            if (!Result2(AddIdGrounp[i])) {
+            if (!IsRightId(AddIdGrounp[i])) {
                 return false;
             }
         }
@@ -45,7 +45,7 @@ public class Pan : BaseProp
     }
 
 
-    private bool Result2(int id)
+    private bool IsRightId(int id)
     {
         for (int j = 0; j < rightIdGrounp.Length; j++) {
             if (id == rightIdGrounp[j]) {

@@ -4,7 +4,7 @@ using UnityEngine;
 public class XiShouTai : BaseProp
 {
 
-    private GameObject temp;
+    private GameObject player;
 
     public void Action()
     {
@@ -17,11 +17,11 @@ public class XiShouTai : BaseProp
         } else {
             UIGameManager.Instance.isGameStart = false;
             if (GetObj("XiaoHuang").activeSelf) {
-                temp = GetObj("XiaoHuang");
+                player = GetObj("XiaoHuang");
 
             }
             if (GetObj("XiaoHuangRed").activeSelf) {
-                temp = GetObj("XiaoHuangRed2");
+                player = GetObj("XiaoHuangRed2");
                 CloseImageRaycast(this.gameObject);
             }
             UIGameManager.Instance.HidePlayer();
@@ -30,7 +30,7 @@ public class XiShouTai : BaseProp
             StartCoroutine(Delety(1, () => {
                 UIGameManager.Instance.isGameStart = true;
                 CloseObj("XiaoHuangXi");
-                temp.SetActive(true);
+                player.SetActive(true);
             }));
         }
     }
