@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class LevelTests2
+public partial class LevelTests
 {
     [Theory]
     [InlineData(typeof(XiaoHuang), "XiaoHuang -XiaoHuangTurn -XiaoHuangBian -Teacher -NPC", null, 20320, 3.1f, false, "色诱之术&旁边警察")]

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class LevelTests3
+public partial class LevelTests
 {
     [Fact]
     public void GuanTieRingsWhenTheHeroHasClimbed()
