@@ -244,6 +244,9 @@ public partial class LevelTests
         g.Run(1.1f);
         g.Click("XiaoHuang");
         g.Click("XiaoHuang");
+        Assert.False(g.On("XiaoHuangDiao"));
+        g.Run(1.1f);
+        g.Click("XiaoHuang");
         Assert.True(g.On("XiaoHuangDiao"));
         g.Ends(false, "男主掉空中被安全绳拉住悬在空中的状态（自己掉下来）");
     }

@@ -60,6 +60,20 @@ public partial class LevelTests
     }
 
     [Fact]
+    public void DangBanAngryManLocksTheOtherPartition()
+    {
+        var g = new Game(1, "DangBan1 DangBan2 -XiaoHuangXi1 -XiaoHuangXi2 MuscleMen -DangBan1Open Cloth1 -MuscleMenAngry \u0005Pen \u0005PenEnd -WeakMenNo -Water2 -Cloth2 XiaoHuang -XiaoHuangXiWan");
+        g.Script<DangBan>("DangBan1", "Action1");
+        g.Script<DangBan>("DangBan2", "Action2");
+        g.Play();
+        g.Click("DangBan1");
+        g.Click("DangBan2");
+        g.Run(3.1f);
+        Assert.False(g.On("XiaoHuangXi2") || g.On("XiaoHuangXiWan"));
+        g.Ends(false, "浴室里肌肉男切正面_一手拿军装挡重要部位一手怒指");
+    }
+
+    [Fact]
     public void WindBlowsWithTheRightArrowUntilTheMagic()
     {
         var g = new Game(1, "Wind -MagicBang2", LevelType.TwoMove);

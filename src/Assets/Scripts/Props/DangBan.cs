@@ -10,6 +10,7 @@ public class DangBan : BaseProp
         if (!UIGameManager.Instance.isGameStart) return;
         if (GetObj("XiaoHuangXi1").activeSelf || GetObj("XiaoHuangXi2").activeSelf) return;
         if (GetObj("MuscleMen").activeSelf) {
+            UIGameManager.Instance.isGameStart = false;
             GetComponent<Image>().enabled = false;
             OpenObj("DangBan1Open");
             CloseObj("MuscleMen");
@@ -45,6 +46,7 @@ public class DangBan : BaseProp
         if (!UIGameManager.Instance.isGameStart) return;
         if (GetObj("XiaoHuangXi1").activeSelf || GetObj("XiaoHuangXi2").activeSelf) return;
         if (GetObj("WeakMenNo").activeSelf) {
+            UIGameManager.Instance.isGameStart = false;
             GetComponent<Image>().enabled = false;
             OpenObj("DangBan2Open");
             CloseObj("WeakMenNo");

@@ -449,10 +449,12 @@ public class XiaoHuang : BaseProp
                         });
                     });
                 }
-               
+                else
+                {
+                    Singleton<UIGameManager>.Instance.isGameStart = true;
+                }
             });
             GetObj("Rope4").GetComponent<RectTransform>().DOSizeDelta(new Vector3(38.0f, 150.7f), 1).SetEase(Ease.Linear);
-            Singleton<UIGameManager>.Instance.isGameStart = true;
         }
         if (Singleton<UIGameManager>.Instance.scene.num == 3)
         {
